@@ -53,9 +53,8 @@ namespace ZenroVex
                 rect = (RectTransform)transform;
             }
 
-            // Sets the parent on the current state from the live transform, then the base copies
-            // the other fields.
-            rectTransformStates[GetStateIndex(CurrentStateId)].Parent = rect.parent;
+            // The target takes the source's parent, then the base copies the other fields.
+            rectTransformStates[GetStateIndex(toId)].Parent = rectTransformStates[GetStateIndex(fromId)].Parent;
             base.CopyStateData(fromId, toId);
         }
     }

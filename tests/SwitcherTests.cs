@@ -149,6 +149,28 @@ namespace ZenroVex.Tests
             Assert.Equal(0.75f, scaler.matchWidthOrHeight);
         }
 
+        [Fact]
+        public void RectTransformParentSwitcherCopyTakesSourceParent()
+        {
+            GameObject ui = new GameObject("UI", typeof(RectTransform));
+            RectTransformParentSwitcher switcher = ui.AddComponent<RectTransformParentSwitcher>();
+            Transform firstParent = new GameObject("P1").transform;
+            Transform secondParent = new GameObject("P2").transform;
+            string source = switcher.NewState("Source");
+            string target = switcher.NewState("Target");
+            switcher.SwitchState(source);
+            ui.transform.SetParent(firstParent);
+            switcher.SaveState();
+            switcher.SwitchState(target);
+            ui.transform.SetParent(secondParent);
+            switcher.SaveState();
+
+            switcher.CopyState(source, target);
+            switcher.SwitchState(target);
+
+            Assert.Same(firstParent, ui.transform.parent);
+        }
+
         /// <summary>
         /// Saves two states with settings 1 and 2 on the component, then checks that switching to
         /// each gives its settings back.
