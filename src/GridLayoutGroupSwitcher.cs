@@ -156,15 +156,16 @@ namespace ZenroVex
         public RectOffset Padding
         {
             // A new state holds an empty RectOffset, which means zero padding on every side, until
-            // Write or CopyStateData replaces it.
+            // Write or CopyStateData replaces it. The state keeps its own copy and hands out copies,
+            // so editing the grid's padding never changes a saved state.
             get
             {
-                return this.padding;
+                return new RectOffset { left = this.padding.left, right = this.padding.right, top = this.padding.top, bottom = this.padding.bottom };
             }
 
             set
             {
-                this.padding = value;
+                this.padding = new RectOffset { left = value.left, right = value.right, top = value.top, bottom = value.bottom };
             }
         }
 

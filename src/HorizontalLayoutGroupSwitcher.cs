@@ -71,7 +71,8 @@ namespace ZenroVex
                 layoutGroup = GetComponent<HorizontalLayoutGroup>();
             }
 
-            // Padding is assigned as the RectOffset object the state holds.
+            // Padding is assigned as a copy of the RectOffset the state holds, so editing the
+            // group's padding never changes a saved state.
             layoutGroup.padding = horizontalLayoutGroupStates[GetStateIndex(CurrentStateId)].Padding;
             layoutGroup.spacing = horizontalLayoutGroupStates[GetStateIndex(CurrentStateId)].Spacing;
             layoutGroup.childAlignment = horizontalLayoutGroupStates[GetStateIndex(CurrentStateId)].ChildAlignment;

@@ -14,8 +14,8 @@ namespace ZenroVex
 
         public RectOffset Padding
         {
-            get => padding;
-            set => padding = value;
+            get => new RectOffset { left = padding.left, right = padding.right, top = padding.top, bottom = padding.bottom };
+            set => padding = new RectOffset { left = value.left, right = value.right, top = value.top, bottom = value.bottom };
         }
 
         public float Spacing

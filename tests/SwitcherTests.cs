@@ -171,6 +171,13 @@ namespace ZenroVex.Tests
             Assert.Same(firstParent, ui.transform.parent);
         }
 
+        [Fact]
+        public void EditingLivePaddingLeavesSavedStatesAsTheyAre()
+        {
+            AssertPaddingKept<GridLayoutGroupSwitcher, GridLayoutGroup>(grid => grid.padding);
+            AssertPaddingKept<HorizontalLayoutGroupSwitcher, HorizontalLayoutGroup>(group => group.padding);
+        }
+
         /// <summary>
         /// Saves two states with settings 1 and 2 on the component, then checks that switching to
         /// each gives its settings back.
@@ -197,6 +204,31 @@ namespace ZenroVex.Tests
             Assert.Equal(firstSettings, read(component));
             switcher.SwitchState(second);
             Assert.Equal(secondSettings, read(component));
+        }
+
+        /// <summary>
+        /// Saves a padding in one state and copies it to another, then edits the live padding in
+        /// place; neither state may change without a save.
+        /// </summary>
+        private static void AssertPaddingKept<TSwitcher, TComponent>(Func<TComponent, RectOffset> padding)
+            where TSwitcher : Switcher
+        {
+            GameObject ui = new GameObject("UI", typeof(RectTransform));
+            TSwitcher switcher = ui.AddComponent<TSwitcher>();
+            TComponent component = ui.GetComponent<TComponent>();
+            string source = switcher.NewState("Source");
+            string target = switcher.NewState("Target");
+            switcher.SwitchState(source);
+            padding(component).left = 5;
+            switcher.SaveState();
+            switcher.CopyState(source, target);
+            switcher.SwitchState(target);
+            padding(component).left = 9;
+
+            switcher.SwitchState(source);
+            Assert.Equal(5, padding(component).left);
+            switcher.SwitchState(target);
+            Assert.Equal(5, padding(component).left);
         }
 
         private static void SetRect(RectTransform rect, int i)
